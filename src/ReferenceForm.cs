@@ -297,10 +297,10 @@ namespace BradeVel.Drivers.FENVILOR
 			}
 			do
 			{
-				// The file must hold the start marker as an exact whole line, since only a match
-				// ends this loop.
+				// The start marker must be an exact whole line; without one the file is read to
+				// its end and the list stays empty.
 				strLine = sr.ReadLine();
-			} while (strLine != strStart);
+			} while (strLine != null && strLine != strStart);
 
 
 			//讀取SEVS輔助註解檔
@@ -311,9 +311,8 @@ namespace BradeVel.Drivers.FENVILOR
 			while (true)
 			{
 				strLine = sr.ReadLine();
-				// The end marker must follow. A null line at end of file would reach IndexOf
-				// below.
-				if (strLine == strEnd)
+				// The section ends at its end marker, or at the end of the file.
+				if (strLine == null || strLine == strEnd)
 					break;
 
 				temp = 0;
@@ -393,10 +392,10 @@ namespace BradeVel.Drivers.FENVILOR
 			else temp2 = DevCtrl.strDeviceType + temp2;
 
 			//搜尋並定位到相對應裝置
-			if (SearchIdentifer(temp2, true) == false)
+			if ((SearchIdentifer(temp2, true) == false) && (lbDetail.Items.Count > 0))
 			{
 				// Setting SelectedIndex raises SelectedIndexChanged, which writes this entry into
-				// DevCtrl. If the list is empty, index 0 is out of range.
+				// DevCtrl. An empty list is left without a selection.
 				lbDetail.SelectedIndex = 0;
 			}
 
@@ -495,14 +494,14 @@ namespace BradeVel.Drivers.FENVILOR
 			{
 				// A user search starts after the current selection and wraps to the top.
 				// nCountStep ends the wrap once as many entries have been visited as the list
-				// holds.
+				// holds, so no entry is counted twice.
 				nStart = lbDetail.SelectedIndex;
 			}
 		
 			//搜尋每一個項目
 			do
 			{
-				for(int i=(nStart + 1); i<lbDetail.Items.Count; i++)
+				for(int i=(nStart + 1); (i<lbDetail.Items.Count) && (nCountStep<lbDetail.Items.Count); i++)
 				{
 					nCountStep ++;
 					strText = lbDetail.Items[i].ToString().ToUpper();
@@ -598,7 +597,8 @@ namespace BradeVel.Drivers.FENVILOR
 		private void btSelect_Click(object sender, System.EventArgs e)
 		{
 			//先跑到事件(lbDetail_SelectedIndexChanged)的處理確認可行性再離開
-			lbDetail_SelectedIndexChanged(sender, e);
+			if (lbDetail.SelectedItem != null)
+				lbDetail_SelectedIndexChanged(sender, e);
 			DeviceControl.bPaint = false;
 			this.Close();
 		}

@@ -144,6 +144,23 @@ namespace BradeVel.Drivers.FENVILOR.Tests
 		}
 
 		[Fact]
+		public void A_device_file_without_the_types_section_gives_an_empty_list_that_Select_leaves()
+		{
+			DeviceControl panel = (DeviceControl)Device(driver, "guiworddevice", 0, "P001");
+			panel.path = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(panel.path, "[P-SigData]\nP000\tParameter 000\n[P-SigDataEnd]\n");
+			panel.strDeviceType = "ALM";
+			panel.strAddress = "001";
+			ReferenceForm dialog = null;
+			Assert.True(System.Threading.Tasks.Task.Run(() => dialog = new ReferenceForm(panel)).Wait(10000), "the dialog hangs reading the file");
+			Assert.Empty(List(dialog).Items);
+			Click(dialog.Controls["btSelect"]);
+			Assert.Equal("ALM", panel.strDeviceType);
+			Assert.Equal("001", panel.strAddress);
+			System.IO.File.Delete(panel.path);
+		}
+
+		[Fact]
 		public void Cancel_puts_the_old_type_and_address_back()
 		{
 			DriverControl panel = Device(driver, "guibitdevice", 0, "SV");
