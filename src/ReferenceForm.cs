@@ -241,8 +241,8 @@ namespace BradeVel.Drivers.FENVILOR
 			this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
 			this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
 			this.Text = ((string)(resources.GetObject("$this.Text")));
-			this.SizeChanged += new System.EventHandler(this.lbDetail_SizeChanged);
-			this.Paint += new System.Windows.Forms.PaintEventHandler(this.lbDetail_Paint);
+			this.SizeChanged += new System.EventHandler(this.ReferenceForm_SizeChanged);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.ReferenceForm_Paint);
 			this.ResumeLayout(false);
 
 		}
@@ -392,7 +392,7 @@ namespace BradeVel.Drivers.FENVILOR
 			else temp2 = DevCtrl.strDeviceType + temp2;
 
 			//搜尋並定位到相對應裝置
-			if ((SearchIdentifer(temp2, true) == false) && (lbDetail.Items.Count > 0))
+			if ((SearchIdentifier(temp2, true) == false) && (lbDetail.Items.Count > 0))
 			{
 				// Setting SelectedIndex raises SelectedIndexChanged, which writes this entry into
 				// DevCtrl. An empty list is left without a selection.
@@ -480,7 +480,7 @@ namespace BradeVel.Drivers.FENVILOR
 		/// </summary>
 		/// <param name="strKeyWord"></param>
 		/// <returns>是否搜尋到有此裝置</returns>
-		private bool SearchIdentifer(string strKeyWord, bool bInit)
+		private bool SearchIdentifier(string strKeyWord, bool bInit)
 		{
 			string strText;		//檢查文字
 			int nCountStep = 0;	
@@ -558,7 +558,7 @@ namespace BradeVel.Drivers.FENVILOR
 			//若輸入有值時
 			if (tbSearch.Text.Length != 0)
 			{
-				bool bIdentify = SearchIdentifer(tbSearch.Text,false);
+				bool bIdentify = SearchIdentifier(tbSearch.Text,false);
 
 				//若沒有搜尋到符合的
 				if (bIdentify == false)
@@ -641,7 +641,7 @@ namespace BradeVel.Drivers.FENVILOR
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void lbDetail_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void ReferenceForm_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			if (bPaint)
 			{
@@ -656,7 +656,7 @@ namespace BradeVel.Drivers.FENVILOR
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void lbDetail_SizeChanged(object sender, System.EventArgs e)
+		private void ReferenceForm_SizeChanged(object sender, System.EventArgs e)
 		{
 			// Controls grow or move by the change since the last recorded size. For example, a
 			// width change from 800 to 840 widens the list and shifts each button right by 40.
