@@ -29,7 +29,7 @@ namespace BradeVel.Drivers.FENVILOR
 
 		private System.ComponentModel.Container components;
 
-		private DeviceControl DevCtrl = new DeviceControl();
+		private DeviceControl DevCtrl;
 		/// <summary>
 		/// 建構函式
 		/// </summary>
@@ -305,7 +305,7 @@ namespace BradeVel.Drivers.FENVILOR
 
 			//讀取SEVS輔助註解檔
 			int index;
-			int temp, pos;
+			int fieldStart, pos;
 			bool mark = false;
 			FENVILOR_DEVICE_TYPE devicetype;
 			while (true)
@@ -315,18 +315,18 @@ namespace BradeVel.Drivers.FENVILOR
 				if (strLine == null || strLine == strEnd)
 					break;
 
-				temp = 0;
-				while ((index = strLine.IndexOf("\t", temp)) >= 0)
+				fieldStart = 0;
+				while ((index = strLine.IndexOf("\t", fieldStart)) >= 0)
 				{
 					// Each tab appends 9 - (offset % 9) pairs of spaces to the end of the line,
 					// where offset counts from just past the previous tab. The tab itself stays in
 					// place, so the split below still finds it. A tab at offset 5 adds 4 pairs, 8
 					// spaces.
-					for (pos = (9 - (index - temp) % 9); pos > 0; pos--)
+					for (pos = (9 - (index - fieldStart) % 9); pos > 0; pos--)
 					{
 						strLine += "  ";
 					}
-					temp = index + 1;
+					fieldStart = index + 1;
 				}
 
 				//找尋註解
@@ -335,7 +335,7 @@ namespace BradeVel.Drivers.FENVILOR
 				// throws.
 				strTag = strLine.Substring(0, index);
 				strName = GetDeviceName(strTag);
-				int pos2 = strTag.IndexOf(".", 0);
+				int posDot = strTag.IndexOf(".", 0);
 
 				// A held word tag is listed only when the next tag does not contain it, meaning no
 				// bit of that word follows.
@@ -353,7 +353,7 @@ namespace BradeVel.Drivers.FENVILOR
 				//若為bit型而無此bit, 或bit型裝置而無對應的word, 或bit型但已有此bit裝置不再出現
 				if ((DevCtrl.bBitDevice && devicetype == FENVILOR_DEVICE_TYPE.WORD_ONLY) ||
 					(!DevCtrl.bBitDevice && (devicetype == FENVILOR_DEVICE_TYPE.BIT_ONLY)) ||
-					(!DevCtrl.bBitDevice && pos2 >= 0))
+					(!DevCtrl.bBitDevice && posDot >= 0))
 				{
 					mark = false;
 				}
@@ -386,13 +386,13 @@ namespace BradeVel.Drivers.FENVILOR
 			}
 
 			//判斷通訊位址否為多軸
-			string temp2 = DevCtrl.strAddress;
+			string strKeyWord = DevCtrl.strAddress;
 			if ((DevCtrl.strDeviceType == "PT") || (DevCtrl.strDeviceType == "PTC"))
-				temp2 = DevCtrl.strDeviceType + "***" + temp2.Substring(3);
-			else temp2 = DevCtrl.strDeviceType + temp2;
+				strKeyWord = DevCtrl.strDeviceType + "***" + strKeyWord.Substring(3);
+			else strKeyWord = DevCtrl.strDeviceType + strKeyWord;
 
 			//搜尋並定位到相對應裝置
-			if ((SearchIdentifier(temp2, true) == false) && (lbDetail.Items.Count > 0))
+			if ((SearchIdentifier(strKeyWord, true) == false) && (lbDetail.Items.Count > 0))
 			{
 				// Setting SelectedIndex raises SelectedIndexChanged, which writes this entry into
 				// DevCtrl. An empty list is left without a selection.
@@ -520,11 +520,10 @@ namespace BradeVel.Drivers.FENVILOR
 					}
 					else if (DevCtrl.bBitDevice)
 					{
-						int start = strKeyWord.IndexOf(".", 0);
-                        int index = start;
+						int posDot = strKeyWord.IndexOf(".", 0);
 						// In bit mode, an entry whose text before the keyword's '.' matches counts
 						// as a candidate. For "AB12.07", every entry starting with "AB12" counts.
-						if ((start >= 0) && (strKeyWord.Substring(0, index) == strText.Substring(0, index)))
+						if ((posDot >= 0) && (strKeyWord.Substring(0, posDot) == strText.Substring(0, posDot)))
 						{
 							nAlterIndex = i;
 							nAlterCount ++;
