@@ -371,16 +371,16 @@ namespace BradeVel.Drivers.FENVILOR
 
 				string	strDevice=(string)m_api["dev,address"];
 
-				bool bByteBit = false;
+				bool bBit = false;
 				if(this.Group == "guibitdevice")
 				{
-					bByteBit	= true;
+					bBit	= true;
 				}
 				byte[] buf = null;
-				if(m_api.StringToDeviceItem(usModel,strDevice, ref buf,bByteBit)==0)
+				if(m_api.StringToDeviceItem(usModel,strDevice, ref buf,bBit)==0)
 				{
 					//デバイスデータをデバイス表記に修正
-					m_api.DeviceItemToString(usModel, buf, ref strDevice,bByteBit);
+					m_api.DeviceItemToString(usModel, buf, ref strDevice,bBit);
 
 					// デバイスタイプを設定
 					ushort usDevType	= (ushort)(buf[2]|(buf[3]<<8));
@@ -408,7 +408,7 @@ namespace BradeVel.Drivers.FENVILOR
 				m_api.GetDefaultAddress(usModel,DevType,ref buf);
 				// The stored address did not parse or its type is not in m_Tbl, so the model's
 				// default address for this group is stored and the load runs again to show it.
-				m_api.DeviceItemToString(usModel, buf, ref strDevice,bByteBit);
+				m_api.DeviceItemToString(usModel, buf, ref strDevice,bBit);
 
 				m_api["dev,address"]=strDevice;
 				return DoDataExchange(bSave);
@@ -468,8 +468,7 @@ namespace BradeVel.Drivers.FENVILOR
 			strDeviceType=ComboDeviceType.Text;
 			strAddress=EditAddress.Text;
 
-			ReferenceForm	ReferenceForm=new ReferenceForm(this);
-			ReferenceForm.ShowDialog();
+			new ReferenceForm(this).ShowDialog();
 		}
 
 		private void DeviceControl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -629,8 +628,7 @@ namespace BradeVel.Drivers.FENVILOR
 			// [規定値に戻す]ボタンをダイアログ右下に表示
 			Button		bnDefault	= (Button)ControlGet("bnDefault");
 			// Puts the button's bottom-right corner at the panel's bottom-right corner.
-			Point		p			= new Point(this.Size.Width-bnDefault.Size.Width, this.Size.Height-bnDefault.Size.Height);
-			bnDefault.Location		= p;
+			bnDefault.Location		= new Point(this.Size.Width-bnDefault.Size.Width, this.Size.Height-bnDefault.Size.Height);
 		}
 
 		/// <summary>

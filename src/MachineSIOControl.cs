@@ -44,7 +44,6 @@ namespace BradeVel.Drivers.FENVILOR {
             // Required for Windows Form Designer supoort
             //
             InitializeComponent();
-            string strComboString;
             // Resource base name follows the namespace, for example
             // "BradeVel.Drivers.FENVILOR.String".
             string resourcesPath = string.Format("{0}.String", GetType().Namespace);
@@ -54,8 +53,7 @@ namespace BradeVel.Drivers.FENVILOR {
             comSeries.Items.Add("Si2");
             comSeries.Items.Add("CutyAxis2");
             comSeries.Items.Add("CutyAxis3");
-            strComboString = stringResource.GetString("SeriesMsg");
-            lbSeriesMsg.Text = strComboString;
+            lbSeriesMsg.Text = stringResource.GetString("SeriesMsg");
             this.Group = "guimachinesio";
             
             // Title keys must equal the keys used by DDX_Combo and DDX_Text so each stored item
@@ -64,8 +62,7 @@ namespace BradeVel.Drivers.FENVILOR {
             m_TitleTbl[string.Format("[node],{0}","model")] = lbSeries.Text;
             // Uses the size loaded by InitializeComponent to pin the default button to the
             // bottom-right corner.
-            Point pt = new Point(Size.Width - btDefault.Size.Width, Size.Height - btDefault.Size.Height);
-            btDefault.Location = pt;
+            btDefault.Location = new Point(Size.Width - btDefault.Size.Width, Size.Height - btDefault.Size.Height);
         }
 
         /// <summary> 
