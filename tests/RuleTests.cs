@@ -6,7 +6,7 @@ using static BradeVel.Drivers.FENVILOR.Tests.Panels;
 
 namespace BradeVel.Drivers.FENVILOR.Tests
 {
-	/// <summary>The rules that the jobs rest on.</summary>
+	/// <summary>The rules that the panels and the reference dialog rest on.</summary>
 	public class RuleTests
 	{
 		private readonly DriverProperty driver = new DriverProperty();

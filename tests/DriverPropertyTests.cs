@@ -9,8 +9,8 @@ using static BradeVel.Drivers.FENVILOR.Tests.Panels;
 
 namespace BradeVel.Drivers.FENVILOR.Tests
 {
-	/// <summary>One test a job, through DriverProperty as the editor calls it.</summary>
-	public class JobTests
+	/// <summary>Each thing the driver gives the editor, through DriverProperty as the editor calls it.</summary>
+	public class DriverPropertyTests
 	{
 		private readonly DriverProperty driver = new DriverProperty();
 
